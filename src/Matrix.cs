@@ -182,11 +182,10 @@ namespace PJMTool
 
         public void setMatrixWithIndexes(int role, int goal, int kf, string curr, string set)
         {
-            // SelectedValue is matched against the table's Id values. If the boxed int does not
-            // match the Id column type, the selection may not change.
-            this.comboBoxRole.SelectedValue = role;
-            this.comboBoxGoal.SelectedValue = goal;
-            this.comboBoxKeyFigure.SelectedValue = kf;
+            // SelectedValue is matched against the table's Id values, which SQLite reads as Int64.
+            this.comboBoxRole.SelectedValue = (long)role;
+            this.comboBoxGoal.SelectedValue = (long)goal;
+            this.comboBoxKeyFigure.SelectedValue = (long)kf;
             this.textBoxIs.Text = curr;
             this.textBoxSet.Text = set;
         }

@@ -335,6 +335,7 @@ namespace PJMTool
 						treeViewLayers.Nodes.Add(newlayer);
 						BPMN.Element processElem = model.ElementByID(processreference);
 						loadSubElements(processElem, ix, cix, pix);
+						ix++;
 					}
 				}
 			}
@@ -429,6 +430,7 @@ namespace PJMTool
 		private void loadSubprocess(BPMN.Element processElem, int index, int subindex, int subsubindex){
 				if(processElem.Elements["subProcess"] != null){
 					foreach(BPMN.Element subprocess in processElem.Elements["subProcess"]){
+						subindex = treeViewLayers.Nodes[index].Nodes.Count + 1;
 						String subprocessname = subprocess.Attributes["name"].ToString();
 						if(subprocessname == null || subprocessname == ""){
 							subprocessname = subprocess.ID;
@@ -469,7 +471,7 @@ namespace PJMTool
 						}
 						TreeNode tasknode = new TreeNode();
 						tasknode.Text = tasknodename;
-						tasknode.Tag = new IdObject(pix.ToString()+"."+cix,element.ID, element);
+						tasknode.Tag = new IdObject(pix.ToString()+"."+(treeViewLayers.Nodes[pix].Nodes.Count+1),element.ID, element);
 						treeViewLayers.Nodes[pix].Nodes.Add(tasknode);
 						cix++;
 					}
@@ -501,7 +503,7 @@ namespace PJMTool
 						if(currentNode != null){
 							TreeNode tasknode = new TreeNode();
 							tasknode.Text = tasknodename;
-							tasknode.Tag = new IdObject(index.ToString()+"."+subindex+"."+subsubindex,task.ID, task);
+							tasknode.Tag = new IdObject(index.ToString()+"."+subindex+"."+(currentNode.Nodes.Count+1),task.ID, task);
 							currentNode.Nodes.Add(tasknode);
 							subsubindex++;
 						}
@@ -661,8 +663,9 @@ namespace PJMTool
 			
 			// Resets DataGridView
 			dataGridViewKPI.DataSource = null;
+			if(dataGridViewKPI.Visible)
+				pictureBoxService.Height = pictureBoxService.Height+dataGridViewKPI.Height;
 			dataGridViewKPI.Hide();	
-			pictureBoxService.Height = pictureBoxService.Height+dataGridViewKPI.Height;
 			pictureBoxService.Image = null;
 			pictureBoxService.Refresh();
 			
@@ -948,12 +951,12 @@ namespace PJMTool
 
 				m.FormClosing += new FormClosingEventHandler(M_FormClosing);
 				
-				int ix = 0;
-				for(int i = 8; i < dRow.Cells.Count;i++){
-					if(dRow.Cells[i].Value.ToString()=="X"){
+				// The dimension columns follow a Hashtable, the checked list the Dimension table
+				DataTable dimensions = m.getDataTable("Dimension");
+				for(int ix = 0; ix < dimensions.Rows.Count; ix++){
+					if(dRow.Cells[dimensions.Rows[ix]["Name"].ToString()].Value.ToString()=="X"){
 						m.setDimension(ix, true);
 					}
-					ix = ix +1;
 				}
 
 				// If exactly one original row exists, set via index
