@@ -210,6 +210,12 @@ namespace PJMTool
         /// </summary>
         private void CRUD_FormClosed(object sender, FormClosedEventArgs e)
         {
+            // The grid can leave a row in edit, its change a proposed version that RowState
+            // doesn't show, so those edits are ended first.
+            foreach (DataRow row in dt.Rows)
+            {
+                row.EndEdit();
+            }
             SaveDataTable(dt);
         }
 

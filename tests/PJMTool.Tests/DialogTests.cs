@@ -19,7 +19,9 @@ namespace PJMTool.Tests
             DataTable table = (DataTable)grid.DataSource;
             table.Rows[1].Delete();
             Assert.Equal(1L, Sql("SELECT COUNT(*) FROM Role"));
-            table.Rows[0]["Name"] = "Head";
+            DataRowView renamed = table.DefaultView[0];
+            renamed.BeginEdit();
+            renamed["Name"] = "Head";
             table.Rows.Add(null, "Auditor");
             Assert.Equal(1L, Sql("SELECT COUNT(*) FROM Role"));
             crud.Close();
