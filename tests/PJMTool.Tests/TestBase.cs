@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -27,7 +28,7 @@ namespace PJMTool.Tests
 
         public void Dispose()
         {
-            foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+            foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
             {
                 form.Dispose();
             }
@@ -74,12 +75,12 @@ namespace PJMTool.Tests
         /// </summary>
         protected static void WithDialogs(Action action, params Action<Form>[] answers)
         {
-            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast());
+            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
             Timer timer = new Timer { Interval = 300 };
             timer.Tick += (sender, e) =>
             {
-                foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+                foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
                 {
                     if (form.Visible && seen.Add(form) && queue.Count > 0)
                     {
@@ -132,17 +133,6 @@ namespace PJMTool.Tests
                 found.AddRange(Find<T>(child));
             }
             return found;
-        }
-    }
-
-    static class FormCollectionExtensions
-    {
-        public static IEnumerable<Form> Cast(this FormCollection forms)
-        {
-            foreach (Form form in forms)
-            {
-                yield return form;
-            }
         }
     }
 }
