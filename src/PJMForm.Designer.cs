@@ -805,7 +805,9 @@ namespace PJMTool
 		
 		void panelSelected_Click_1(object sender, EventArgs e)
 		{
-			pictureBoxService_Click(sender, e);
+			MouseEventArgs m = (MouseEventArgs)e;
+			Point p = pictureBoxService.PointToClient(panelSelected.PointToScreen(m.Location));
+			pictureBoxService_Click(sender, new MouseEventArgs(m.Button, m.Clicks, p.X, p.Y, m.Delta));
 		}
 		
 		/// <summary>
@@ -884,8 +886,8 @@ namespace PJMTool
 				System.Data.DataTable dt = oM.loadAllData();
 				if(dt.Rows.Count >0){
 					dataGridViewKPI.DataSource = dt;
+					hideColumns();
 					if(!dataGridViewKPI.Visible){
-						hideColumns();
 						dataGridViewKPI.Show();
 						pictureBoxService.Height = pictureBoxService.Height - dataGridViewKPI.Height;
 						

@@ -124,6 +124,9 @@ namespace PJMTool.Tests
             Assert.Equal("Approve order", tree.SelectedNode.Text);
             Assert.True(box.Visible);
             Assert.Equal((int)(100 * factor) + 2, box.Width);
+            Call(form, "panelSelected_Click_1", box, new MouseEventArgs(MouseButtons.Left, 1, box.Width / 2, box.Height / 2, 0));
+            Assert.Equal("Approve order", tree.SelectedNode.Text);
+            Assert.True(box.Visible);
 
             Call(form, "pictureBoxService_Click", picture, new MouseEventArgs(MouseButtons.Left, 1, (int)(5 * factor), (int)(225 * factor), 0));
             Assert.Null(tree.SelectedNode);
@@ -195,7 +198,11 @@ namespace PJMTool.Tests
             Assert.DoesNotContain(grid.Rows[1].Cells.Cast<DataGridViewCell>(), c => "X".Equals(c.Value));
 
             TreeView tree = Field<TreeView>(form, "treeViewLayers");
+            Sql("INSERT INTO BSC_Overview VALUES (null, @p0, '0.1.1', 1, 1, 1, '1', '2', '')", pjmForm.PGuid.ToString());
             tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+            Assert.Equal(1, grid.Rows.Count);
+            Assert.False(grid.Columns["ID"].Visible || grid.Columns["Project ID"].Visible);
+            tree.SelectedNode = tree.Nodes[0].Nodes[1].Nodes[0];
             Assert.False(grid.Visible);
         }
 
