@@ -29,6 +29,10 @@ namespace PJMTool
         private void connectToDatabase()
         {
             string connString = ConfigurationManager.ConnectionStrings["PerformanceIndex"].ToString();
+            if (m_dbConnection != null)
+            {
+                m_dbConnection.Close();
+            }
             m_dbConnection = new SQLiteConnection(connString);
             m_dbConnection.Open();
         }
@@ -125,8 +129,9 @@ namespace PJMTool
                 cnt = toInsert.ExecuteNonQuery();
             }catch(Exception ex)
             {
-                // Rethrowing skips disconnectDatabase and keeps only the message; SaveDataTable
-                // catches it and shows it.
+                // The connection is closed first; the rethrow keeps only the message, and
+                // SaveDataTable catches it and shows it.
+                disconnectDatabase();
                 throw new Exception(ex.Message);
             }
             disconnectDatabase();
@@ -145,6 +150,7 @@ namespace PJMTool
             }
             catch (Exception ex)
             {
+                disconnectDatabase();
                 throw new Exception(ex.Message);
             }
             disconnectDatabase();
@@ -164,6 +170,7 @@ namespace PJMTool
             }
             catch (Exception ex)
             {
+                disconnectDatabase();
                 throw new Exception(ex.Message);
             }
             disconnectDatabase();

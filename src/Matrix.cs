@@ -56,6 +56,10 @@ namespace PJMTool
         {
             string cs = ConfigurationManager.ConnectionStrings["PerformanceIndex"].ToString();
 
+            if (this.m_dbConnection != null)
+            {
+                this.m_dbConnection.Close();
+            }
             this.m_dbConnection = new SQLiteConnection(cs);
             this.m_dbConnection.Open();
         }
@@ -67,7 +71,7 @@ namespace PJMTool
 
         /// <summary>
         /// Opens and closes its own connection for every call. Each call replaces m_dbConnection,
-        /// so a connection opened by the caller is lost and is never closed.
+        /// closing a connection opened by the caller first.
         /// </summary>
         public DataTable getDataTable(string tablename)
         {
@@ -123,9 +127,8 @@ namespace PJMTool
 
             this.connectToDatabase();
 
-            // getDataTable overwrites m_dbConnection. The connection opened just above is
-            // therefore the one left open, and disconnectDatabase below closes the newer, already
-            // closed one.
+            // getDataTable closes the connection opened just above and replaces it, so
+            // disconnectDatabase below closes the newer, already closed one.
             DataTable dt = this.getDataTable(tablename);
 
             ds.Tables.Add(dt);
@@ -221,8 +224,6 @@ namespace PJMTool
 
         private void buttonSave_Click(object sender, EventArgs e)
         {
-            this.connectToDatabase();
-
             // The three int.Parse calls need every combo box to have a selection. With no
             // selection, SelectedValue is null and ToString throws before anything is written.
             int goal_id = int.Parse(this.comboBoxGoal.SelectedValue.ToString());
@@ -257,6 +258,8 @@ namespace PJMTool
                     dims += dim_id;
                 }
             }
+            this.connectToDatabase();
+
             // An empty Id means this dialog creates a new row. Passing null for Id in the insert
             // leaves SQLite to assign the row id.
             if (Id == "")
@@ -277,6 +280,7 @@ namespace PJMTool
                 }
                 catch (System.Exception ex)
                 {
+                    this.disconnectDatabase();
                     throw new System.Exception(ex.Message);
                 }
             }
@@ -298,12 +302,13 @@ namespace PJMTool
                 }
                 catch (System.Exception ex)
                 {
+                    this.disconnectDatabase();
                     throw new System.Exception(ex.Message);
                 }
             }
 
-            // This close is skipped if ExecuteNonQuery throws, so the connection stays open and
-            // the dialog stays up.
+            // If ExecuteNonQuery throws, the connection is closed in its catch and the dialog
+            // stays up.
             this.disconnectDatabase();
 
             this.Close();
@@ -332,9 +337,10 @@ namespace PJMTool
                     {
                         n = cmd.ExecuteNonQuery();
                     }
-                    catch (System.Exception ex)
+                    catch (System.Exception)
                     {
-                        throw new System.Exception(ex.Message);
+                        this.disconnectDatabase();
+                        throw;
                     }
                 }
 

@@ -74,6 +74,10 @@ namespace PJMTool
         private void connectToDatabase()
         {
             string connString = ConfigurationManager.ConnectionStrings["PerformanceIndex"].ToString();
+            if (m_dbConnection != null)
+            {
+                m_dbConnection.Close();
+            }
             m_dbConnection = new SQLiteConnection(connString);
             m_dbConnection.Open();
         }
@@ -169,8 +173,8 @@ namespace PJMTool
         }
 
         /// <summary>
-        /// Each call rereads the database and adds more entries to the lookup tables, so it builds
-        /// the whole view from scratch every time.
+        /// Each call rereads the database and refills the lookup tables, so it builds the whole
+        /// view from scratch every time.
         /// </summary>
         public DataTable loadAllData()
         {
@@ -189,8 +193,8 @@ namespace PJMTool
         }
 
         /// <summary>
-        /// Turns one stored row into a matrix row, replacing ids with names from the lookups. The
-        /// indexer returns null for an unknown id, which makes ToString throw.
+        /// Turns one stored row into a matrix row, replacing ids with names from the lookups. An
+        /// id that is no longer in its table gives an empty name.
         /// </summary>
         public void addNewViewRow(DataRow srow, DataTable ttable)
         {
@@ -200,25 +204,25 @@ namespace PJMTool
             newRow[m_nr] = srow["Article_Id"].ToString();
 
             string editorId = srow["EditorId"].ToString();
-            string role = lookupRole[editorId].ToString();
+            string role = Convert.ToString(lookupRole[editorId]);
             newRow[m_role] = role;
 
             string targetId = srow["TargetId"].ToString();
-            string goal = lookupGoal[targetId].ToString();
+            string goal = Convert.ToString(lookupGoal[targetId]);
             newRow[m_goal] = goal;
 
             string keyId = srow["KeyFigureId"].ToString();
-            string keyF = lookupKeyFigure[keyId].ToString();
+            string keyF = Convert.ToString(lookupKeyFigure[keyId]);
             newRow[m_key_figure] = keyF;
 
             newRow[m_current] = srow["Value"].ToString();
             newRow[m_target] = srow["Setpoint"].ToString();
             // DimensionId holds a comma-separated id list, so "1,3," marks the columns for
-            // dimensions 1 and 3 and skips the empty part.
+            // dimensions 1 and 3 and skips the empty part and ids no longer in the Dimension table.
             String[] dimIds = srow["DimensionId"].ToString().Split(',');
             foreach (string dimId in dimIds)
             {
-                if (dimId != @"")
+                if (lookupDim.ContainsKey(dimId))
                 {
                     string dimName = lookupDim[dimId].ToString();
                     // The column is looked up by dimension name, so it must match a column that
@@ -230,11 +234,12 @@ namespace PJMTool
         }
         
         /// <summary>
-        /// Hashtable.Add throws on a duplicate key, so calling this twice on the same table without
-        /// clearing it fails.
+        /// Hashtable.Add throws on a duplicate key, so the table is cleared before it is filled
+        /// again.
         /// </summary>
         public void fillHashtable(Hashtable ht, string tablename)
         {
+            ht.Clear();
             DataTable orgTable = GetDataTable(tablename);
             foreach (DataRow row in orgTable.Rows)
             {
@@ -377,7 +382,7 @@ namespace PJMTool
            
             DataTable DT = loadAllData();
             IEnumerable<string> columnNames = DT.Columns.Cast<DataColumn>().
-                                              Select(column => column.ColumnName);
+                                              Select(column => column.ColumnName.Replace(",", "."));
             sb.AppendLine(string.Join(",", columnNames));
 
             foreach (DataRow row in DT.Rows)

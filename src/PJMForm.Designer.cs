@@ -258,18 +258,19 @@ namespace PJMTool
 						subindex = subindex+1;
 					
 					}
-					oda.Dispose();
-					con.Close();
-					con.Dispose();				
-					
-					treeViewLayers.ExpandAll();		
-					performanceIndexToolStripMenuItem.Enabled = true;
-					ladenToolStripMenuItem.Enabled = false;
-					closeToolStripMenuItem.Enabled = true;
 				}
+				oda.Dispose();
+				con.Close();
+				con.Dispose();				
+				
+				treeViewLayers.ExpandAll();		
+				performanceIndexToolStripMenuItem.Enabled = true;
+				ladenToolStripMenuItem.Enabled = false;
+				closeToolStripMenuItem.Enabled = true;
 			}catch(Exception ex){
 				if(con!=null && con.State != System.Data.ConnectionState.Closed) 
 					con.Close();
+				throw;
 			}
 		}
 		
@@ -671,6 +672,8 @@ namespace PJMTool
 			
 			// Reset values
 			model = null;
+			if(diagramImage != null)
+				diagramImage.Dispose();
 			diagramImage = null;
 		}
 		
@@ -862,7 +865,10 @@ namespace PJMTool
 			int w = (int)(ratio * diagramImage.Width);
 			int h = (int)(ratio * diagramImage.Height);
 			Bitmap resizedImage = ResizeImage(diagramImage, w, h);
+			Image shownImage = pictureBoxService.Image;
 			pictureBoxService.Image = resizedImage;
+			if(shownImage != null)
+				shownImage.Dispose();
 			panelSelected.Visible = false;
 			zoomRatio = ratio;
 		}
@@ -931,7 +937,7 @@ namespace PJMTool
 		/// <param name="e">The e.</param>
 		void toolStripMenuItemEdit_Click(object sender, EventArgs e)
 		{
-			if(dataGridViewKPI.SelectedRows[0] == null){
+			if(dataGridViewKPI.SelectedRows.Count == 0){
 				return;
 			}
 			DataGridViewRow dRow = dataGridViewKPI.SelectedRows[0]; 
@@ -989,7 +995,7 @@ namespace PJMTool
 	/// <param name="e">The e.</param>
 		void toolStripMenuItemDelete_Click(object sender, EventArgs e)
 		{
-			if(dataGridViewKPI.SelectedRows[0] == null){
+			if(dataGridViewKPI.SelectedRows.Count == 0){
 				return;
 			}
 			DataGridViewRow dRow = dataGridViewKPI.SelectedRows[0]; 

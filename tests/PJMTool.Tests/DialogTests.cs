@@ -56,6 +56,13 @@ namespace PJMTool.Tests
             OverviewMatrix all = new OverviewMatrix("BSC_Overview", "");
             all.Show();
             Assert.Equal(new[] { "0.1", "1.1" }, Field<DataGridView>(all, "dataGridViewDimensions").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Nr."].Value));
+
+            // A second load after the form's own, and rows whose role or dimension was deleted
+            Sql("DELETE FROM Role WHERE Id = 1");
+            Sql("DELETE FROM Dimension WHERE Id = 3");
+            DataRow first = all.loadAllData().Rows[0];
+            Assert.Equal("", first["Responsible Instance"]);
+            Assert.DoesNotContain("X", first.ItemArray);
         }
 
         [Fact]

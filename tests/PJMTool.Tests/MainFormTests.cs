@@ -230,6 +230,10 @@ namespace PJMTool.Tests
         {
             DataGridView grid;
             pjmForm form = WithRows(out grid);
+            Sql("CREATE TRIGGER Keep BEFORE DELETE ON BSC_Overview BEGIN SELECT RAISE(ABORT, 'kept'); END");
+            Item(form, "toolStripMenuItemDelete").PerformClick();
+            Assert.Equal(2L, Sql("SELECT COUNT(*) FROM BSC_Overview"));
+            Sql("DROP TRIGGER Keep");
             grid.Rows[1].Selected = true;
             Item(form, "toolStripMenuItemDelete").PerformClick();
             Assert.Equal(1L, Sql("SELECT COUNT(*) FROM BSC_Overview"));
