@@ -44,11 +44,10 @@ namespace PJMTool
         private void populateGrid()
         {
             connectToDatabase();
-            string tablename = TABLENAME;
-            dt = GetDataTable(tablename);
+            dt = GetDataTable(TABLENAME);
             // Deletions go to the database as soon as a row is deleted, because SaveDataTable
             // skips deleted rows.
-            dt.RowDeleting += new DataRowChangeEventHandler(Dt_RowChanged);
+            dt.RowDeleting += new DataRowChangeEventHandler(Dt_RowDeleting);
             this.dataGridViewDimensions.DataSource = dt;
             disconnectDatabase();
         }
@@ -142,11 +141,11 @@ namespace PJMTool
         {
             connectToDatabase();
             int cnt = -1;
-            SQLiteCommand toInsert = new SQLiteCommand(@"DELETE FROM " + tablename + @" WHERE  Id=@id", m_dbConnection);
-            toInsert.Parameters.AddWithValue("@id", id.ToString());
+            SQLiteCommand toDelete = new SQLiteCommand(@"DELETE FROM " + tablename + @" WHERE  Id=@id", m_dbConnection);
+            toDelete.Parameters.AddWithValue("@id", id.ToString());
             try
             {
-                cnt = toInsert.ExecuteNonQuery();
+                cnt = toDelete.ExecuteNonQuery();
             }
             catch (Exception ex)
             {
@@ -161,12 +160,12 @@ namespace PJMTool
         {
             connectToDatabase();
             int cnt = -1;
-            SQLiteCommand toInsert = new SQLiteCommand(@"UPDATE " + tablename + @" set Name=@name WHERE  Id=@id", m_dbConnection);
-            toInsert.Parameters.AddWithValue("@name", name.ToString());
-            toInsert.Parameters.AddWithValue("@id", id.ToString());
+            SQLiteCommand toUpdate = new SQLiteCommand(@"UPDATE " + tablename + @" set Name=@name WHERE  Id=@id", m_dbConnection);
+            toUpdate.Parameters.AddWithValue("@name", name.ToString());
+            toUpdate.Parameters.AddWithValue("@id", id.ToString());
             try
             {
-                cnt = toInsert.ExecuteNonQuery();
+                cnt = toUpdate.ExecuteNonQuery();
             }
             catch (Exception ex)
             {
@@ -197,7 +196,7 @@ namespace PJMTool
         /// <summary>
         /// Handles RowDeleting, so the row's values can still be read before it is removed.
         /// </summary>
-        private void Dt_RowChanged(object sender, DataRowChangeEventArgs e)
+        private void Dt_RowDeleting(object sender, DataRowChangeEventArgs e)
         {
             Console.WriteLine(@"--- Row ---");
             Console.Write("Item: ");
