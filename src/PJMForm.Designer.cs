@@ -944,11 +944,11 @@ namespace PJMTool
 			if(dRow !=null){
 				String id = dRow.Cells[0].Value.ToString();
 				String elementID = dRow.Cells[2].Value.ToString();
-				String goal = dRow.Cells[3].Value.ToString();
-				String measure = dRow.Cells[4].Value.ToString();
-				String role = dRow.Cells[5].Value.ToString();
+				String role = dRow.Cells[3].Value.ToString();
+				String goal = dRow.Cells[4].Value.ToString();
+				String keyFigure = dRow.Cells[5].Value.ToString();
 				String value = dRow.Cells[6].Value.ToString().Replace(',','.');
-				String scale = dRow.Cells[7].Value.ToString().Replace(',','.');
+				String setpoint = dRow.Cells[7].Value.ToString().Replace(',','.');
 				
 				Matrix m = new Matrix(elementID,id);	
 				
@@ -971,18 +971,18 @@ namespace PJMTool
 				if(dataTable.Rows.Count == 1 ){
 					try{
 						DataRow row = dataTable.Rows[0];
-						int goalix = int.Parse(row[3].ToString());
-						int measureix = int.Parse(row[4].ToString());
-						int roleix = int.Parse(row[5].ToString());
+						int roleix = int.Parse(row[3].ToString());
+						int goalix = int.Parse(row[4].ToString());
+						int keyFigureix = int.Parse(row[5].ToString());
 						
-						m.setMatrixWithIndexes(goalix, measureix, roleix, value, scale);
+						m.setMatrixWithIndexes(roleix, goalix, keyFigureix, value, setpoint);
 					}catch(Exception ){
-						m.setMatrix(goal, measure, role, value, scale);
+						m.setMatrix(role, goal, keyFigure, value, setpoint);
 					}
 					
 				}else{
 				//else set via strings
-					m.setMatrix(goal, measure, role, value, scale);
+					m.setMatrix(role, goal, keyFigure, value, setpoint);
 				}
 				
 				m.ShowDialog();
@@ -1001,7 +1001,6 @@ namespace PJMTool
 			DataGridViewRow dRow = dataGridViewKPI.SelectedRows[0]; 
 			if(dRow !=null){
 				String id = dRow.Cells[0].Value.ToString();
-				String iid = dRow.Cells[1].Value.ToString();
 				String elementID = dRow.Cells[2].Value.ToString();
 				
 				Matrix m = new Matrix(elementID,id);
