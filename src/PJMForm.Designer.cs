@@ -248,9 +248,7 @@ namespace PJMTool
 						treeViewLayers.Nodes.Add(newlayer);
 						subindex = 1;
 					}else if(firstLayer != null && firstLayer !="X_" && inhalt!=""){
-						int fix = index;
-						fix = fix - 1;
-                        string subNodeID = fix + "." + subindex + "_" + inhalt;
+						int fix = index - 1;
 						TreeNode newlayer = new TreeNode();
 						newlayer.Text = inhalt;
                         newlayer.Tag = new IdObject(fix+"."+subindex,"");
@@ -304,11 +302,9 @@ namespace PJMTool
 						}
 						String processreference = element.Attributes["processRef"].ToString();
 						
-						String newElement = pool;
 						TreeNode newlayer = new TreeNode();
-						newlayer.Text = newElement;
-						IdObject currentIdObject = new IdObject(ix.ToString(),element.ID, element);
-						newlayer.Tag = currentIdObject;
+						newlayer.Text = pool;
+						newlayer.Tag = new IdObject(ix.ToString(),element.ID, element);
 						treeViewLayers.Nodes.Add(newlayer);
 						BPMN.Element processElem = model.ElementByID(processreference);
 						if(processElem != null){
@@ -324,15 +320,13 @@ namespace PJMTool
 					if(elementType == "process"  && !collab){
 						String pool = element.Attributes["name"].ToString();
 						if(pool == null || pool == ""){
-							pool = element.ID.ToString();
+							pool = element.ID;
 						}
-						String processreference = element.ID.ToString();
+						String processreference = element.ID;
 						
-						String newElement = pool;
 						TreeNode newlayer = new TreeNode();
-						newlayer.Text = newElement;
-						IdObject currentIdObject = new IdObject(ix.ToString(),element.ID, element);
-						newlayer.Tag = currentIdObject;
+						newlayer.Text = pool;
+						newlayer.Tag = new IdObject(ix.ToString(),element.ID, element);
 						treeViewLayers.Nodes.Add(newlayer);
 						BPMN.Element processElem = model.ElementByID(processreference);
 						loadSubElements(processElem, ix, cix, pix);
@@ -382,9 +376,8 @@ namespace PJMTool
 						if(lanename == null || lanename == ""){
 							lanename = lane.ID;
 						}
-						String lanenodename = lanename;
 						TreeNode lanenode = new TreeNode();
-						lanenode.Text = lanenodename;
+						lanenode.Text = lanename;
 						lanenode.Tag = new IdObject(index.ToString()+"."+subindex,lane.ID, lane);
 						treeViewLayers.Nodes[index].Nodes.Add(lanenode);
 						foreach(BPMN.Element flowNodeRefElem in lane.Elements["flowNodeRef"]){
@@ -402,11 +395,10 @@ namespace PJMTool
 									if(taskname == null || taskname == ""){
 										taskname = task.ID;
 									}
-									String tasknodename = taskname;
 									TreeNode currentNode = treeViewLayers.Nodes[index].Nodes[fix];
 									if(currentNode != null){
 										TreeNode tasknode = new TreeNode();
-										tasknode.Text = tasknodename;
+										tasknode.Text = taskname;
 										tasknode.Tag = new IdObject(index.ToString()+"."+subindex+"."+subsubindex,task.ID, task);
 										currentNode.Nodes.Add(tasknode);
 										subsubindex++;
@@ -436,9 +428,8 @@ namespace PJMTool
 						if(subprocessname == null || subprocessname == ""){
 							subprocessname = subprocess.ID;
 						}
-						String subprocessnodename = subprocessname;
 						TreeNode subprocessnode = new TreeNode();
-						subprocessnode.Text = subprocessnodename;
+						subprocessnode.Text = subprocessname;
 						subprocessnode.Tag = new IdObject(index.ToString()+"."+subindex,subprocess.ID, subprocess);
 						treeViewLayers.Nodes[index].Nodes.Add(subprocessnode);
 						
@@ -458,13 +449,13 @@ namespace PJMTool
 		/// Loads general tasktypes from a BPMN-Process.
 		/// </summary>
 		/// <param name="processElem">The BPMN-Element of the process.</param>
-		/// <param name="taskname">The type of the task e.g. "userTask"</param>
+		/// <param name="taskType">The type of the task e.g. "userTask"</param>
 		/// <param name="pix">The index of the node in treeView.</param>
 		/// <param name="cix">The sub-node index.</param>
-		private void loadTasks(BPMN.Element processElem, string taskname, int pix, int cix){
+		private void loadTasks(BPMN.Element processElem, string taskType, int pix, int cix){
 			try{
-				if(processElem.Elements[taskname] != null && processElem.Elements["laneSet"]==null){
-					foreach(BPMN.Element element in processElem.Elements[taskname]){
+				if(processElem.Elements[taskType] != null && processElem.Elements["laneSet"]==null){
+					foreach(BPMN.Element element in processElem.Elements[taskType]){
 						
 						String tasknodename = element.Attributes["name"].ToString();
 						if(tasknodename ==null || tasknodename == ""){
@@ -479,7 +470,7 @@ namespace PJMTool
 					cix = 1;
 				}
 			}catch(Exception ex){
-				System.Console.WriteLine("Element: "+ taskname +" not found.");
+				System.Console.WriteLine("Element: "+ taskType +" not found.");
 			}
 		}
 		/// <summary>
@@ -499,11 +490,10 @@ namespace PJMTool
 						if(taskname == null || taskname == ""){
 							taskname = task.ID;
 						}
-						String tasknodename = taskname;
 						TreeNode currentNode = treeViewLayers.Nodes[index].Nodes[fix];
 						if(currentNode != null){
 							TreeNode tasknode = new TreeNode();
-							tasknode.Text = tasknodename;
+							tasknode.Text = taskname;
 							tasknode.Tag = new IdObject(index.ToString()+"."+subindex+"."+(currentNode.Nodes.Count+1),task.ID, task);
 							currentNode.Nodes.Add(tasknode);
 							subsubindex++;
