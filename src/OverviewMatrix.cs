@@ -86,15 +86,15 @@ namespace PJMTool
             m_dbConnection.Close();
         }
         /// <summary>
-        /// Assumes the first two grid columns are the id and type columns of the raw table; they
-        /// are hidden.
+        /// Assumes the first two grid columns are the id and project id columns of the raw table;
+        /// they are hidden.
         /// </summary>
         public void hideColumns()
         {
             DataGridViewColumn idCol = this.dataGridViewDimensions.Columns[0];
-            DataGridViewColumn typeCol = this.dataGridViewDimensions.Columns[1];
+            DataGridViewColumn projectIdCol = this.dataGridViewDimensions.Columns[1];
             idCol.Visible = false;
-            typeCol.Visible = false;
+            projectIdCol.Visible = false;
         }
 
         /// <summary>
@@ -104,8 +104,7 @@ namespace PJMTool
         private void populateGrid()
         {
             connectToDatabase();
-            string tablename = TABLENAME;
-            dt = GetAllEntries(tablename);
+            dt = GetAllEntries(TABLENAME);
             this.dataGridViewDimensions.DataSource = dt;
             disconnectDatabase();
             hideColumns();
@@ -329,7 +328,6 @@ namespace PJMTool
                             default: break;
                         }
 
-                        string noCompThanProbv = DT.Columns[j].ToString();
                         worksheet.Cells[i + 2, j + 1] = val;
                     }
                 }
