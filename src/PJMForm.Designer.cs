@@ -87,9 +87,9 @@ namespace PJMTool
 		/// </summary>
 		private void hideColumns(){
 			DataGridViewColumn id = dataGridViewKPI.Columns[0];
-			DataGridViewColumn ielementid = dataGridViewKPI.Columns[1];
+			DataGridViewColumn projectid = dataGridViewKPI.Columns[1];
 			id.Visible = false;
-			ielementid.Visible = false;
+			projectid.Visible = false;
 		}
 		private bool hideExport = false;
 		/// <summary>
@@ -116,13 +116,13 @@ namespace PJMTool
 		/// </summary>
 		float scale = 2f;
 		
-		private System.Collections.ArrayList aList = new System.Collections.ArrayList();
+		private System.Collections.ArrayList treeNodes = new System.Collections.ArrayList();
 		
 		public void GetNodesRecursive(TreeNode oParentNode) {
-			aList.Add(oParentNode);
+			treeNodes.Add(oParentNode);
 			foreach (TreeNode oSubNode in oParentNode.Nodes)
 			{
-				aList.Add(oSubNode);
+				treeNodes.Add(oSubNode);
 				   
 				GetNodesRecursive(oSubNode);
 			}
@@ -136,12 +136,12 @@ namespace PJMTool
 		/// <returns></returns>
 		public TreeNode findTreeNodeByText(String name, String id){
 			TreeNode result = null;
-			aList.Clear();
+			treeNodes.Clear();
 			
 			foreach(TreeNode node in treeViewLayers.Nodes) {
 		     	GetNodesRecursive(node);
 		  	} 
-			foreach(TreeNode node in aList){
+			foreach(TreeNode node in treeNodes){
 				String iid = ((IdObject)node.Tag).REAL_ID;
 				if(node.Text==name && iid==id){
 					result = node;
