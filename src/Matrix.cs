@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SQLite;
 using System.Windows.Forms;
-using System.Globalization;
 using System.Configuration;
 
 namespace PJMTool
@@ -39,7 +38,6 @@ namespace PJMTool
         {
             this.InitializeComponent();
 
-            Guid projectId = pjmForm.PGuid;
             // The project comes from pjmForm.PGuid at construction time. Every query and write
             // here is scoped to that project.
             this.guid = pjmForm.PGuid;
@@ -229,11 +227,7 @@ namespace PJMTool
             int goal_id = int.Parse(this.comboBoxGoal.SelectedValue.ToString());
             int role_id = int.Parse(this.comboBoxRole.SelectedValue.ToString());
             int kf_id = int.Parse(this.comboBoxKeyFigure.SelectedValue.ToString());
-            // myNm is built with "." as the decimal separator, but it is not used afterwards. The
-            // value and setpoint text are stored exactly as typed.
-            var myNm = (NumberFormatInfo)CultureInfo.InstalledUICulture.NumberFormat.Clone();
-            myNm.NumberDecimalSeparator = ".";
-
+            // The value and setpoint text are stored exactly as typed.
             string val = this.textBoxIs.Text;
             string set = this.textBoxSet.Text;
 
@@ -244,9 +238,7 @@ namespace PJMTool
             {
                 DataRowView o = item as DataRowView;
 
-                // Column 0 of each Dimension row is taken as its id. Column 1 is read into data
-                // but is not used further.
-                string data = o[1].ToString();
+                // Column 0 of each Dimension row is taken as its id.
                 string dim_id = o[0].ToString();
 
                 if (dims != "")
