@@ -54,9 +54,9 @@ namespace PJMTool
 		}
 		
 		/// <summary>
-		/// Gets or sets the g unique.
+		/// Gets or sets the current project's Guid.
 		/// </summary>
-		/// <value>The g unique.</value>
+		/// <value>The current project's Guid.</value>
 		public static System.Guid PGuid
 		{
 			get
